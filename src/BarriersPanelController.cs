@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Shows itself only for the barriers panel type; no extra behaviour.
+/// </summary>
+public class BarriersPanelController : ChildActionPanelController {
+
+}

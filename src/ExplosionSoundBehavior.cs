@@ -1,0 +1,28 @@
+using UnityEngine;
+
+
+public class ExplosionSoundBehavior : MonoBehaviour
+{
+  
+    GameAudioManager audioManager;
+
+	void Start () 
+    {
+        audioManager = GameObject.FindGameObjectWithTag("AudioManager").GetComponent<GameAudioManager>();
+        AudioSource sfx = GetComponent<AudioSource>();
+        // Tripled before Play so the explosion plays louder than the clip's set volume.
+        sfx.volume *= 3f;
+        sfx.Play();
+        audioManager.addExplosion();
+	}
+
+	void Update () 
+    {
+	    // Released from the explosion count and destroyed once the clip finishes.
+	    if(!(gameObject.GetComponent<AudioSource>().isPlaying))
+	    {
+	        audioManager.removeExplosion();
+	        Destroy(gameObject);
+	    }
+	}
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Progress state of a game level.
+/// </summary>
+public enum LevelStatus
+{
+    OPEN, BLOCEKD, PASSED, IN_PROGRESS
+}

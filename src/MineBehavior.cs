@@ -1,0 +1,33 @@
+using UnityEngine;
+
+
+// ! SPOT DOES NOT HARM ENEMY THAT IS STANDING IF IT WAS PLACED. ONLY ON ENTER
+// BEHAVIOR OF SPOT WITH EXPLOSIVES
+
+public class MineBehavior : MonoBehaviour {
+
+	public GameObject explosionPrefab;
+	public GameObject barrierSpotPlacementPrefab;
+
+
+	/// <summary>
+	/// The first entering enemy triggers one explosion and the mine turns back into an empty spot.
+	/// </summary>
+	void OnTriggerEnter2D(Collider2D other){
+		if (other.gameObject.CompareTag ("Enemy")) {
+			//CREATING AND INSTANTIATING EXPLOSION
+			Vector3 position = this.transform.position;
+			// The explosion is drawn at z = -3.1, in front of barriers and towers.
+			position.z = -3.1f;
+			GameObject explosion = (GameObject)Instantiate (
+				explosionPrefab, position, Quaternion.identity);
+			Destroy (gameObject); //DESTROYING MINE
+			//REPLACE DESTROYE MINE WITH PLACEMENT SPOT
+			position.z = 0; 
+			GameObject replacer = 
+				(GameObject)Instantiate (barrierSpotPlacementPrefab,position,Quaternion.identity);
+			GameManager manager = 
+				GameObject.FindGameObjectWithTag ("GameController").GetComponent<GameManager> ();
+		}
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class RailBulletBehavior : BaseBulletBehaviour
+{
+	/// <summary>
+	/// Rail shots pass through enemies and keep flying.
+	/// </summary>
+	public override void OnHitEnemy(){  }
+}

@@ -1,0 +1,24 @@
+using UnityEngine;
+
+public class RailShooting : BaseShooting
+{
+	protected override void PlayShotSound(){
+		if(audioSource != null){
+			if(MusicSingleton.GetInstance().HasSound){
+				// Volume is tripled on every shot, so it grows with each shot.
+				audioSource.volume *= 3;
+				audioSource.PlayOneShot(audioSource.clip);
+			}
+		}
+    }
+    /// <summary>
+    /// Shows the first child as a flash for 0.1 s and fires the onShoot trigger on a child
+    /// Animator.
+    /// </summary>
+    protected override void ShowSparks(){
+		transform.GetChild(0).gameObject.SetActive(true);
+		Commons.DisableInSeconds(this, transform.GetChild(0).gameObject, 0.1f);
+    	Animator animator = GetComponentInChildren<Animator>();
+		animator.SetTrigger("onShoot");
+    }
+}

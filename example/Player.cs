@@ -34,8 +34,9 @@ public class Player
                 return Tap(Number(words[1]), Number(words[2]));
             case "key":
                 if (words.Length < 2 || words[1] != "escape") break;
+                // The key's frame, and the next, in which a scene it asked for loads.
                 Host.PressKey(KeyCode.Escape);
-                Wait(FrameSeconds);
+                Wait(2 * FrameSeconds);
                 return "";
             case "wait":
                 Wait(Number(words[1]));

@@ -102,7 +102,7 @@ public static class Scenes
         music.clip = Sound("music_main_menu", 120);
         music.loop = true;
         audio.AddComponent<MusicSingleton>().musicMainMenu = music.clip;
-        audio.AddComponent<GameAudioManager>().enemyOnBase = Sound("enemy_on_base", 0.5f);
+        audio.AddComponent<GameAudioManager>().enemyOnBase = Sound("enemy_on_base", 1);
         Make("Effects", audio).AddComponent<AudioSource>().playOnAwake = false;
 
         GameObject hud = Hud();

@@ -39,6 +39,7 @@ public abstract class GameTest : IDisposable
     {
         Run("click Play", "click Level" + levelId, "click Start");
         if (Screen().Contains("HelpDialog:")) Run("click CloseHelp");
+        Run("wait 0.1");
     }
 
     /// <summary>The screen's line for that object, without its indent.</summary>

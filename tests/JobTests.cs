@@ -187,9 +187,9 @@ public class JobTests : GameTest
     public void WavesCountDownComeFromTheLevelFileAndArePaidAndSaved()
     {
         StartLevel(1);
-        Run("wait 1");
+        Run("wait 1.5");
         Assert.Equal("ToastText: \"Next wave in 5\"", Line("ToastText"));
-        Run("wait 5");
+        Run("wait 4");
         Assert.Equal("Count: \"x5\"", Line("Count"));
         Assert.Equal(1, Tagged(Constants.TAG_ENEMY).Length);
         WaitUntil(() => Manager().Wave == 1, 60);

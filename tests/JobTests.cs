@@ -191,7 +191,8 @@ public class JobTests : GameTest
         Assert.Equal("ToastText: \"Next wave in 5\"", Line("ToastText"));
         Run("wait 4");
         Assert.Equal("Count: \"x5\"", Line("Count"));
-        Assert.Equal(1, Tagged(Constants.TAG_ENEMY).Length);
+        Assert.NotNull(Line("WaveProgress"));
+        Assert.Single(Tagged(Constants.TAG_ENEMY));
         WaitUntil(() => Manager().Wave == 1, 60);
         Assert.Equal("Money: \"550\"", Line("Money"));
         Assert.Equal("RewardText: \"+50$\"", Line("RewardText"));
@@ -212,6 +213,9 @@ public class JobTests : GameTest
         Assert.Equal(3, Scene());
         WaitUntil(() => Line("WastedDialog") != null, 150);
         Assert.Equal("Health: \"0\"", Line("Health"));
+        Run("click ResetWave", "wait 0.1");
+        Assert.Equal("Health: \"7\"", Line("Health"));
+        Assert.Equal("WaveNumber: \"2 / 4\"", Line("WaveNumber"));
     }
 
     [Fact]

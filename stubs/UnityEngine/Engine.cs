@@ -405,6 +405,7 @@ namespace UnityEngine
                 if (c is Transform) continue;
                 var clone = (Component)Activator.CreateInstance(c.GetType(), true);
                 clone.gameObject = copy;
+                if (c is Behaviour b && !b.enabled) ((Behaviour)clone).enabled = false;
                 copy.components.Add(clone);
                 map[c] = clone;
                 deferred.Add(clone);

@@ -203,7 +203,7 @@ namespace UnityEngine
 
     public class Behaviour : Component
     {
-        [NonSerialized] internal bool isEnabledActive;
+        internal bool isEnabledActive;
         bool isEnabled = true;
 
         public bool enabled
@@ -220,8 +220,8 @@ namespace UnityEngine
 
     public class MonoBehaviour : Behaviour
     {
-        [NonSerialized] internal bool awoken;
-        [NonSerialized] internal bool started;
+        internal bool awoken;
+        internal bool started;
 
         public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
 

@@ -55,8 +55,9 @@ public class GotHitBehaviour : MonoBehaviour {
 	}
 
 	private void OnTriggerStay2D(Collider2D other) {
-		if (other.CompareTag(Constants.TAG_BULLET) && other.GetComponent<BaseBulletBehaviour>() is LaserBlazeBehavior) {
-			TakeDamage(other.GetComponent<BaseBulletBehaviour>().getBullet().damage * manager.powerUpCoefficient * Time.deltaTime);
+		BaseBulletBehaviour blaze = other.GetComponent<BaseBulletBehaviour>();
+		if (other.CompareTag(Constants.TAG_BULLET) && blaze is LaserBlazeBehavior) {
+			TakeDamage(blaze.getBullet().damage * manager.powerUpCoefficient * Time.deltaTime);
 		} else if (other.CompareTag(Constants.TAG_SHINE)) {
 			TakeDamage(other.GetComponent<ShineEnergySpecs>().damagePerFrame);
 		}

@@ -474,6 +474,7 @@ public static class Scenes
             AudioSource shot = rangeObject.AddComponent<AudioSource>();
             shot.clip = Sound(name.ToLower() + "_shot", 0.3f);
             shot.playOnAwake = false;
+            shot.volume = 0.1f;
             if (spark)
             {
                 GameObject sparks = Inactive(Make("Spark", rangeObject));

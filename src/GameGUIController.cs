@@ -26,6 +26,7 @@ public class GameGUIController : MonoBehaviour
     public GameObject waveProgress;
 
     int waveTimer = Constants.TIME_BETWEEN_WAVES;
+    Coroutine hideReward;
 
 
     private void Start()
@@ -84,9 +85,12 @@ public class GameGUIController : MonoBehaviour
         waveRewardNotifier.SetActive(true);
         Text rewardText = waveRewardNotifier.transform.GetChild(0).GetComponent<Text>();
         rewardText.text = "+"+reward+"$";
-        // Each call starts its own four-second hide, so an earlier coroutine can hide a later
-        // notification early.
-        StartCoroutine(HideInSeconds());
+        // A later notification stops the earlier hide, so it shows for its own four seconds.
+        if (hideReward != null)
+        {
+            StopCoroutine(hideReward);
+        }
+        hideReward = StartCoroutine(HideInSeconds());
     }
 
     public void ShowTimeBeforeNextWave()

@@ -18,9 +18,8 @@ public class IceShooting : BaseShooting {
 	protected override void PlayShotSound(){
 		if(audioSource != null){
 			if(MusicSingleton.GetInstance().HasSound){
-				// Volume is tripled on every shot, so it grows with each shot.
-				audioSource.volume *= 3;
-				audioSource.PlayOneShot(audioSource.clip);
+				// Each shot plays at three times the source's volume, which stays as set.
+				audioSource.PlayOneShot(audioSource.clip, 3);
 			}
 		}
 	}

@@ -80,9 +80,11 @@ public class LaserShooting : BaseShooting {
 
 	
 	/// <summary>
-	/// Drops the blaze so the next Shoot builds it from the new level's bullet.
+	/// Tears a running beam down and drops the blaze so the next Shoot builds it from the new
+	/// level's bullet.
 	/// </summary>
 	public override void UpdateShooting(){
+		StopShooting();
 		SwitchShootingSound(false);
 		Destroy(laserBlaze);
 		laserBlaze = null;

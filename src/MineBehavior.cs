@@ -9,12 +9,15 @@ public class MineBehavior : MonoBehaviour {
 	public GameObject explosionPrefab;
 	public GameObject barrierSpotPlacementPrefab;
 
+	private bool exploded = false;
 
 	/// <summary>
 	/// The first entering enemy triggers one explosion and the mine turns back into an empty spot.
 	/// </summary>
 	void OnTriggerEnter2D(Collider2D other){
-		if (other.gameObject.CompareTag ("Enemy")) {
+		// Destroy waits for the frame's end, so a second enemy of the same step is ignored here.
+		if (other.gameObject.CompareTag ("Enemy") && !exploded) {
+			exploded = true;
 			//CREATING AND INSTANTIATING EXPLOSION
 			Vector3 position = this.transform.position;
 			// The explosion is drawn at z = -3.1, in front of barriers and towers.

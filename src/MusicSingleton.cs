@@ -29,6 +29,8 @@ public class MusicSingleton : MonoBehaviour {
         }
         instance = this;
         DontDestroyOnLoad(gameObject);
+        // Loaded here as well, so switches that read them in their Awake show the stored ones.
+        InitMusicAndSound();
     }
 
     void Start()

@@ -17,8 +17,7 @@ public class RifleShooting : BaseShooting
 					isAddedToAudioManager = true;
 				}
 				if (isAddedToAudioManager && MusicSingleton.GetInstance().HasSound) {
-					audioSource.volume *= 3;
-					audioSource.PlayOneShot(audioSource.clip);
+					audioSource.PlayOneShot(audioSource.clip, 3);
 					lastShotSoundTime = Time.realtimeSinceStartup;
 				}
 		}

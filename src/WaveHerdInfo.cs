@@ -20,5 +20,6 @@ public class WaveHerdInfo : MonoBehaviour {
 
     public void Hide() {
         this.enabled = false;
+        gameObject.SetActive(false);
     }
 }

@@ -40,9 +40,11 @@ public abstract class WeaponButton : MonoBehaviour {
 		// Checked again on click, since money may change after the last Update.
 		if (CanPlaceWeapon ()) {
 			GameObject newWeapon = InstantiateWeapon ();
-			// Spawn happens before payment; selection then moves to the new weapon.
-			manager.PayMoney(GetWeaponCost());
-			manager.SelectedUnit = newWeapon;
+			// Spawn happens before payment; only a placed weapon is paid for and selected.
+			if (newWeapon != null) {
+				manager.PayMoney(GetWeaponCost());
+				manager.SelectedUnit = newWeapon;
+			}
 		}
 	}
 

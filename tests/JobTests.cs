@@ -147,6 +147,11 @@ public class JobTests : GameTest
         Assert.True(Root("TowerRange(Clone)").activeSelf);
         Assert.Equal(Vector3.zero, Root("TowerRange(Clone)").transform.position);
         Assert.Equal(Vector3.zero, Root("spot_frame(Clone)").transform.position);
+        // A buy on a unit that is no spot places nothing, so it pays nothing.
+        GameObject tower = Manager().SelectedUnit;
+        Root("HudCanvas").transform.Find("ActionPanel").Find("TowersPanel").Find("BuyRifleTower").GetComponent<TowerButton>().PlaceWeapon();
+        Assert.Equal("Money: \"300\"", Line("Money"));
+        Assert.Same(tower, Manager().SelectedUnit);
         Run("tap 4 0");
         Assert.EndsWith("enabled", Line("BuyLaserTower"));
         Assert.EndsWith("disabled", Line("BuyMicrowaveTower"));

@@ -137,6 +137,19 @@ public class RuleTests : GameTest
         Assert.True(Manager().Health > 10);
     }
 
+    [Theory]
+    [InlineData("BuyRifleTower")]
+    [InlineData("BuyIceTower")]
+    [InlineData("BuyRailTower")]
+    public void ShotsLeaveTheirTowersVolumeAsSet(string buyButton)
+    {
+        StartLevel(1);
+        Run("tap 0 0", "click " + buyButton);
+        AudioSource shot = Tagged(Constants.TAG_TOWER)[0].GetComponentInChildren<BaseShooting>().GetComponent<AudioSource>();
+        WaitUntil(() => Manager().Wave == 1, 60);
+        Assert.Equal(0.1f, shot.volume);
+    }
+
     [Fact]
     public void ADitchSlowsAndMarksEnemiesAndTurnsBackIntoASpotAfterItsLimit()
     {

@@ -110,6 +110,9 @@ namespace UnityEngine
             oneShotEnd = Math.Max(oneShotEnd, Time.realtimeSinceStartup + oneShot.length);
         }
 
+        /// <summary>Plays at the volume times volumeScale; nothing is heard here.</summary>
+        public void PlayOneShot(AudioClip oneShot, float volumeScale) { PlayOneShot(oneShot); }
+
         internal override void OnEngineEnable()
         {
             if (playOnAwake && enabled) Play();

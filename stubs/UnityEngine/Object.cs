@@ -225,6 +225,8 @@ namespace UnityEngine
 
         public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
 
+        public void StopCoroutine(Coroutine routine) { routine.done = true; }
+
         public static void print(object message) { Console.WriteLine(message); }
     }
 

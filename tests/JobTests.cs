@@ -314,5 +314,6 @@ public class JobTests : GameTest
         WaitUntil(() => (baseHeard |= enemyOnBase.isPlaying) || Manager().Health < 10, 90);
         Assert.Equal(isSoundOn, shotHeard);
         Assert.Equal(isSoundOn, baseHeard);
+        Assert.Equal(0.1f, shot.volume);
     }
 }

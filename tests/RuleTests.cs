@@ -124,30 +124,19 @@ public class RuleTests : GameTest
     }
 
     [Theory]
-    [InlineData("BuyIceTower")]
-    [InlineData("BuyRailTower")]
-    [InlineData("BuyRocketTower")]
-    [InlineData("BuyLaserTower")]
-    [InlineData("BuyMicrowaveTower")]
-    public void EveryTowerKills(string buyButton)
-    {
-        StartLevel(1);
-        Run("tap 0 0", "click " + buyButton);
-        WaitUntil(() => Manager().Wave == 1, 60);
-        Assert.True(Manager().Health > 10);
-    }
-
-    [Theory]
-    [InlineData("BuyRifleTower")]
-    [InlineData("BuyIceTower")]
-    [InlineData("BuyRailTower")]
-    public void ShotsLeaveTheirTowersVolumeAsSet(string buyButton)
+    [InlineData("BuyIceTower", true)]
+    [InlineData("BuyRailTower", true)]
+    [InlineData("BuyRocketTower", true)]
+    [InlineData("BuyLaserTower", false)]
+    [InlineData("BuyMicrowaveTower", false)]
+    public void EveryTowerKills(string buyButton, bool shotsLeaveTheVolumeAsSet)
     {
         StartLevel(1);
         Run("tap 0 0", "click " + buyButton);
         AudioSource shot = Tagged(Constants.TAG_TOWER)[0].GetComponentInChildren<BaseShooting>().GetComponent<AudioSource>();
         WaitUntil(() => Manager().Wave == 1, 60);
-        Assert.Equal(0.1f, shot.volume);
+        Assert.True(Manager().Health > 10);
+        if (shotsLeaveTheVolumeAsSet) Assert.Equal(0.1f, shot.volume);
     }
 
     [Fact]

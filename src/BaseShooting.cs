@@ -120,7 +120,7 @@ public abstract class BaseShooting : MonoBehaviour
 				// Turns about 7 × deltaTime of the way per frame, so aiming eases in rather than
 				// snapping.
 				transform.parent.transform.rotation = 
-				Quaternion.Lerp(curRotation, newRotation, Time.deltaTime * 7); //turnSpeed
+				Quaternion.Lerp(curRotation, newRotation, Time.deltaTime * Constants.TOWER_ROTATION_SPEED);
     }
 
     /// <summary>
@@ -140,7 +140,7 @@ public abstract class BaseShooting : MonoBehaviour
     protected virtual void Shoot(GameObject target)
     {
         // SHOOT ONLY IF TOWER CAN SHOOT IN THIS MOMENT
-        bool canShootNow = !isRotating || GetAngleToTarget(target) - 90 < 5;
+        bool canShootNow = !isRotating || GetAngleToTarget(target) - 90 < Constants.TOWER_SHOOTING_ANGLE_MINIMUM;
 
         // fireRate is the minimum gap in seconds between shots.
         if (Time.time - lastShotTime <= weaponData.CurrentLevel.fireRate || !canShootNow)

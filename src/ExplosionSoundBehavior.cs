@@ -11,7 +11,7 @@ public class ExplosionSoundBehavior : MonoBehaviour
         audioManager = GameObject.FindGameObjectWithTag("AudioManager").GetComponent<GameAudioManager>();
         AudioSource sfx = GetComponent<AudioSource>();
         // Tripled before Play so the explosion plays louder than the clip's set volume.
-        sfx.volume *= 3f;
+        sfx.volume *= Constants.SOUND_VOLUME_COEFFICIENT;
         sfx.Play();
         audioManager.addExplosion();
 	}

@@ -372,13 +372,13 @@ public class GameManager : MonoBehaviour
     private void EarnMoneyForWaveEnd()
     {
         int moneyReward = 0;
-        if (Money <= 500)
+        if (Money <= Constants.END_OF_WAVE_MONEY_REWARD_CALCULATION_LIMIT)
         {
-            moneyReward = Mathf.RoundToInt(Money * 0.1f);
+            moneyReward = Mathf.RoundToInt(Money * Constants.END_OF_WAVE_MONEY_REWARD_COEFFICIENT);
         }
         else
         {
-            moneyReward = 50;
+            moneyReward = Constants.END_OF_WAVE_MONEY_REWARD_MAXIMUM;
         }
         Money += moneyReward;
 

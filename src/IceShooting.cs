@@ -19,7 +19,7 @@ public class IceShooting : BaseShooting {
 		if(audioSource != null){
 			if(MusicSingleton.GetInstance().HasSound){
 				// Each shot plays at three times the source's volume, which stays as set.
-				audioSource.PlayOneShot(audioSource.clip, 3);
+				audioSource.PlayOneShot(audioSource.clip, Constants.SOUND_VOLUME_COEFFICIENT);
 			}
 		}
 	}

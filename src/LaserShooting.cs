@@ -60,7 +60,7 @@ public class LaserShooting : BaseShooting {
 
     protected override void PlayShotSound(){
     	if(audioSource != null){
-			CommonAudioController.FadeIn(this,audioSource, 0.25f, volume*3, true);
+			CommonAudioController.FadeIn(this,audioSource, 0.25f, volume*Constants.SOUND_VOLUME_COEFFICIENT, true);
 		}
     }
     protected override void StopPlayShotSound(){

@@ -67,7 +67,7 @@ public class MusicSingleton : MonoBehaviour {
         source.Stop();
         source.clip = clip;
         // Each real switch triples the current volume again rather than resetting it.
-        source.volume = source.volume * 3;
+        source.volume = source.volume * Constants.SOUND_VOLUME_COEFFICIENT;
         source.Play();
 
     }

@@ -17,7 +17,7 @@ public class RifleShooting : BaseShooting
 					isAddedToAudioManager = true;
 				}
 				if (isAddedToAudioManager && MusicSingleton.GetInstance().HasSound) {
-					audioSource.PlayOneShot(audioSource.clip, 3);
+					audioSource.PlayOneShot(audioSource.clip, Constants.SOUND_VOLUME_COEFFICIENT);
 					lastShotSoundTime = Time.realtimeSinceStartup;
 				}
 		}

@@ -25,7 +25,7 @@ public class SoundsHolder : MonoBehaviour
         if (clip != null && soundsController.HasSound)
         {
             source.clip = clip;
-            source.volume = volume * 3f;
+            source.volume = volume * Constants.SOUND_VOLUME_COEFFICIENT;
             source.PlayOneShot(clip);
         }
     }

@@ -63,7 +63,7 @@ public class UpgradeButtonController : MonoBehaviour {
 		}
 		
 		// 1-based: index 1 gives 2 and shows "3"; from 4 on the label is hidden.
-		if (weaponActLevel < 4){
+		if (weaponActLevel < Constants.TOWERS_LEVELS_COUNT){
 			level_text.enabled = true;
 			level_text.text = (weaponActLevel + 1) + "";
 		}else{

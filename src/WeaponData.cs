@@ -115,7 +115,7 @@ public class WeaponData : MonoBehaviour
         }
 
         // Half of all spent, rounded: costs 100 and 150 give 250, refund 125.
-        sellReward = Mathf.RoundToInt(weaponAllCost * 0.5f);
+        sellReward = Mathf.RoundToInt(weaponAllCost * Constants.TOWER_SELL_COEFFICIENT);
     }
 
     public int GetSellReward()

@@ -23,7 +23,7 @@ public class DitchBehavior : MonoBehaviour
 				Vector3 position = this.transform.position;
 				Destroy(gameObject);		//DESTROY BARRIER		
 				// The replacement spot sits at z = 0, like other placement spots.
-				position.z = 0;
+				position.z = Heights.SPOT_BARRIER;
 				GameObject replacer = (GameObject)Instantiate(barrierSpotPlacementPrefab,position,Quaternion.identity);
 			}
 		}

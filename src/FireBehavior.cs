@@ -25,7 +25,7 @@ public class FireBehavior : MonoBehaviour {
 				Vector3 position = this.transform.position;
 				Destroy (gameObject);	//DESTROY BARRIER		
 				// Spots are placed at z = 0.
-				position.z = 0;
+				position.z = Heights.SPOT_BARRIER;
 				//REPLACING DESTROYED BARRIER WITH PLACEMENT SPOT
 				GameObject replacer = (GameObject)Instantiate (
 					                      barrierSpotPlacementPrefab, position, Quaternion.identity);

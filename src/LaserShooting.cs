@@ -102,13 +102,13 @@ public class LaserShooting : BaseShooting {
 		laserLine.enabled = true;
 		Vector3 startPosition = transform.position;
 		// Both line ends are drawn at z = -2.9 so the beam shows in front of the map.
-		startPosition.z = -2.9f;
+		startPosition.z = Heights.LASER_RAY_START;
 		laserLine.SetPosition(0, startPosition);
 		shootRay.origin = transform.position;
 		shootRay.direction = transform.forward;
 
 		Vector3 endPosition = laserBlaze.transform.position;
-		endPosition.z = -2.9f;
+		endPosition.z = Heights.LASER_RAY_END;
 		laserLine.SetPosition(1, endPosition);
 		laserLine.SetWidth(laserWidth,laserWidth);
 	}

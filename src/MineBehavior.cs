@@ -21,12 +21,12 @@ public class MineBehavior : MonoBehaviour {
 			//CREATING AND INSTANTIATING EXPLOSION
 			Vector3 position = this.transform.position;
 			// The explosion is drawn at z = -3.1, in front of barriers and towers.
-			position.z = -3.1f;
+			position.z = Heights.EXPLOSION_HEIGHT;
 			GameObject explosion = (GameObject)Instantiate (
 				explosionPrefab, position, Quaternion.identity);
 			Destroy (gameObject); //DESTROYING MINE
 			//REPLACE DESTROYE MINE WITH PLACEMENT SPOT
-			position.z = 0; 
+			position.z = Heights.SPOT_BARRIER;
 			GameObject replacer = 
 				(GameObject)Instantiate (barrierSpotPlacementPrefab,position,Quaternion.identity);
 			GameManager manager = 

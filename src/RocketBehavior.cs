@@ -28,7 +28,7 @@ public class RocketBehavior : BaseBulletBehaviour
 
 	private void ExplodeRocket(Vector3 explosionPosition){
 		// Explosions are drawn at z = -3.1.
-		explosionPosition.z = -3.1f;
+		explosionPosition.z = Heights.EXPLOSION_HEIGHT;
 		GameObject explosion = (GameObject)Instantiate(explosionPrefab, explosionPosition, Quaternion.identity);
 		// Rocket damage is passed on; the explosion then scales it by its coefficient.
 		explosion.GetComponent<ExplosionBehavior>().damage = getBullet().damage;

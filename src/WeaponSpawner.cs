@@ -94,7 +94,7 @@ public class WeaponSpawner : MonoBehaviour
 	/// </summary>
 	private void FindAndDestroyPlacementSpot(Vector3 position){
 		Vector3 origin = position;
-		origin.z = -5f;
+		origin.z = Heights.WEAPON_SPAWN_RAY_ORIGIN;
 		RaycastHit2D hit = Physics2D.Raycast(origin, Vector3.forward);
 		if(hit.collider != null){
 			GameObject hitUnit = hit.collider.gameObject;

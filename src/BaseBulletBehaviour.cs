@@ -38,10 +38,9 @@ public abstract class BaseBulletBehaviour : MonoBehaviour
     //BASIC BULLET BEHAVIOUR: PASSTHROUGH BULLETS
     protected virtual void FlyBullet()
     {
-        // Despite its name this is elapsed seconds; multiplied by speed it gives units travelled.
-        float distanceCovered = (Time.time - startTime);
+        float elapsedTime = Time.time - startTime;
         // Example: speed 10, distance 5, after 0.25 s the fraction is 0.5, the midpoint.
-        float fractionOfJourney = distanceCovered * getBullet().speed / distance;
+        float fractionOfJourney = elapsedTime * getBullet().speed / distance;
         this.gameObject.transform.position = GetPathInterpolation( startPosition, targetPosition, 
         	fractionOfJourney );
     }

@@ -12,8 +12,8 @@ public abstract class ChildActionPanelController : MonoBehaviour {
 		manager = GameObject.FindGameObjectWithTag ("GameController").GetComponent<GameManager> ();
 	}
 
-	public virtual void UpdatePanel(ActionPanelType curreType, GameObject selectedUnit) {
+	public virtual void UpdatePanel(ActionPanelType currentType, GameObject selectedUnit) {
 		// Deactivates the panel for any other type, including NOTHING.
-		gameObject.SetActive (curreType == type);
+		gameObject.SetActive (currentType == type);
 	}
 }

@@ -238,12 +238,11 @@ public class GameManager : MonoBehaviour
     /// </summary>
     private int GenerateStarsForPassedLevel()
     {
-        int healthPercentage = Health;
         int stars = 1;
-        if (healthPercentage == startHealth)
+        if (Health == startHealth)
         {
             stars = 3;
-        }else if (healthPercentage >= startHealth * 0.5f)
+        }else if (Health >= startHealth * 0.5f)
         {
             stars = 2;
         }

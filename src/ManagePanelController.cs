@@ -1,9 +1,9 @@
 using UnityEngine;
 
 public class ManagePanelController : ChildActionPanelController {
-	public override void UpdatePanel(ActionPanelType curreType, GameObject selectedUnit) {
+	public override void UpdatePanel(ActionPanelType currentType, GameObject selectedUnit) {
 		// Base call sets visibility first; the buttons then refresh their own state.
-		base.UpdatePanel (curreType, selectedUnit);
+		base.UpdatePanel (currentType, selectedUnit);
 		// Buttons are refreshed only for weapon units, not empty spots.
 		if (selectedUnit != null && Commons.isWeaponUnit(selectedUnit)) {
 			var upgradeButtonController = transform.Find ("UpgradeButton").GetComponent<UpgradeButtonController> ();

@@ -27,10 +27,9 @@ public class SellButtonController : MonoBehaviour {
 		if (isTowerSelected) {
 			Vector3 position = oldWeapon.transform.position;
 
-			GameObject newBarrierPlacement = null;
 			// Tags the prefab asset itself, so every later spawn inherits TowerSpot.
 			towerSpotPlacementPrefab.tag = "TowerSpot";
-			newBarrierPlacement = Instantiate (towerSpotPlacementPrefab, position, Quaternion.identity);
+			GameObject newTowerPlacement = Instantiate (towerSpotPlacementPrefab, position, Quaternion.identity);
 			var shooting = oldWeapon.GetComponentInChildren<BaseShooting> ();
 			// Shooting is stopped before the tower is destroyed.
 			shooting.StopShooting ();
@@ -40,7 +39,7 @@ public class SellButtonController : MonoBehaviour {
 			manager.OnSellWeapon (reward);
 			Destroy (oldWeapon);
 			// Selection moves to the new spot so panels switch to tower buying.
-			manager.SelectedUnit = newBarrierPlacement;
+			manager.SelectedUnit = newTowerPlacement;
 		}
 	}
 

@@ -24,7 +24,7 @@ public class DitchBehavior : MonoBehaviour
 				Destroy(gameObject);		//DESTROY BARRIER		
 				// The replacement spot sits at z = 0, like other placement spots.
 				position.z = Heights.SPOT_BARRIER;
-				GameObject replacer = (GameObject)Instantiate(barrierSpotPlacementPrefab,position,Quaternion.identity);
+				Instantiate(barrierSpotPlacementPrefab,position,Quaternion.identity);
 			}
 		}
 	}

@@ -19,7 +19,7 @@ public class ExplosionBehavior : MonoBehaviour
 	{
 		audioManager = GameObject.FindGameObjectWithTag("AudioManager").GetComponent<GameAudioManager>();
 		if (MusicSingleton.GetInstance().HasSound && !audioManager.IsMaxExplosions()) {
-			GameObject soundinstance = Instantiate<GameObject>(soundPrefab);
+			Instantiate(soundPrefab);
 		}
 		// The lifetime is the length of the third child's current animation state, so that child
 		// must carry an Animator.

@@ -27,8 +27,7 @@ public class FireBehavior : MonoBehaviour {
 				// Spots are placed at z = 0.
 				position.z = Heights.SPOT_BARRIER;
 				//REPLACING DESTROYED BARRIER WITH PLACEMENT SPOT
-				GameObject replacer = (GameObject)Instantiate (
-					                      barrierSpotPlacementPrefab, position, Quaternion.identity);
+				Instantiate (barrierSpotPlacementPrefab, position, Quaternion.identity);
 			}
 		}
 	}

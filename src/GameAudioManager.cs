@@ -22,8 +22,7 @@ public class GameAudioManager : MonoBehaviour
 	{
 		if(MusicSingleton.GetInstance().HasSound)
 		{
-			AudioSource sfx = ((GameObject) this.transform.GetChild(0).gameObject).GetComponent<AudioSource>();
-			sfx.volume = sfx.volume;
+			AudioSource sfx = this.transform.GetChild(0).gameObject.GetComponent<AudioSource>();
 			sfx.PlayOneShot(enemyOnBase);
 		}
 	}

@@ -22,15 +22,11 @@ public class MineBehavior : MonoBehaviour {
 			Vector3 position = this.transform.position;
 			// The explosion is drawn at z = -3.1, in front of barriers and towers.
 			position.z = Heights.EXPLOSION_HEIGHT;
-			GameObject explosion = (GameObject)Instantiate (
-				explosionPrefab, position, Quaternion.identity);
+			Instantiate (explosionPrefab, position, Quaternion.identity);
 			Destroy (gameObject); //DESTROYING MINE
 			//REPLACE DESTROYE MINE WITH PLACEMENT SPOT
 			position.z = Heights.SPOT_BARRIER;
-			GameObject replacer = 
-				(GameObject)Instantiate (barrierSpotPlacementPrefab,position,Quaternion.identity);
-			GameManager manager = 
-				GameObject.FindGameObjectWithTag ("GameController").GetComponent<GameManager> ();
+			Instantiate (barrierSpotPlacementPrefab,position,Quaternion.identity);
 		}
 	}
 }
